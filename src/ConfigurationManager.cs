@@ -612,10 +612,10 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             // therefore leaves the earlier business unit, customer, location, timeout, wave files
             // and connection type intact.
             string appPath;
-            // Example: CodeBase "\Program
-            // Files\MatrixMobileAdHocConsol\MatrixMobileAdHocConsol.exe" gives the same path plus
-            // ".config". SaveConfig builds the path the same way, so both touch the same file.
-            appPath = Assembly.GetExecutingAssembly().GetName().CodeBase + ".config";
+            // Example: CodeBase "file:///opt/MatrixMobileAdHocConsol/MatrixMobileAdHocConsol.exe"
+            // gives the local path "/opt/MatrixMobileAdHocConsol/MatrixMobileAdHocConsol.exe.config".
+            // SaveConfig builds the path the same way, so both touch the same file.
+            appPath = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath + ".config";
 
             // When the file is missing, nothing is read and no stored value changes.
             if (!File.Exists(appPath))
@@ -834,7 +834,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             XmlDocument doc = new XmlDocument();
             string appPath;
             // Same path rule as LoadConfig.
-            appPath = Assembly.GetExecutingAssembly().GetName().CodeBase + ".config";
+            appPath = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath + ".config";
 
             if (!File.Exists(appPath))
             {

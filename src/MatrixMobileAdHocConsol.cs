@@ -51,6 +51,21 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
 
         #region Form Events
 
+        /// <summary>
+        /// Logs to MatrixMobileAdHocConsol.log beside the program, then runs the main form.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            PatternLayout layout = new PatternLayout("%date [%thread] %-5level %logger - %message%newline");
+            FileAppender appender = new FileAppender();
+            appender.File = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MatrixMobileAdHocConsol.log");
+            appender.Layout = layout;
+            appender.ActivateOptions();
+            BasicConfigurator.Configure(appender);
+            Application.Run(new MatrixMobileAdHocConsol());
+        }
+
         public MatrixMobileAdHocConsol()
         {
             InitializeComponent();
@@ -198,7 +213,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            using (Elsazo.CF.MatrixMobileAdHocConsol.Load.LoadTrip load = new Load.LoadTrip())
+            using (Dialogs.LoadTrip load = new Dialogs.LoadTrip())
             {
                 load.ShowDialog();
             }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Web.Services.Protocols;
 
-using Elsazo.CF.MatrixMobileAdHocConsol.Common;
 
 namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 {

@@ -1,0 +1,9 @@
+// PLACEHOLDER
+using System.Windows.Forms;
+
+namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
+{
+    public partial class Status : Form
+    {
+    }
+}

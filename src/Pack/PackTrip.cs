@@ -1,0 +1,9 @@
+// PLACEHOLDER
+using System.Windows.Forms;
+
+namespace Elsazo.CF.MatrixMobileAdHocConsol.Pack
+{
+    public class PackTrip : Form
+    {
+    }
+}

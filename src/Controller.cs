@@ -243,7 +243,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                     ConfigurationManager.MasterLabelMaxLength = configData.ConfigResponse.MASTER_LABEL_MAX_LENGTH;
 
                     // These are substring tests on one hierarchy string, so one code can switch on
-                    // others. "MLLA" contains "MLA" and "ML" and "LA", so it enables all four of
+                    // others. "MLLA" contains "ML" and "LA" but not "MLA", so it enables three of
                     // those flags. "MLA" contains "ML" and "LA", so it enables three.
                     ConfigurationManager.AllowLPNWithAssetsHierarchy = configData.ConfigResponse.SCAN_HIERARCHY.Contains("LA");
 

@@ -270,6 +270,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             this.ddlTripId.Name = "ddlTripId";
             this.ddlTripId.Size = new System.Drawing.Size(100, 22);
             this.ddlTripId.TabIndex = 37;
+            this.ddlTripId.Visible = false;
             this.ddlTripId.SelectedIndexChanged += new System.EventHandler(this.ddlTripId_SelectedIndexChanged);
             // 
             // MatrixMobileAdHocConsol

@@ -255,6 +255,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                 if (setup.ShowDialog() == DialogResult.OK)
                 {
                     btnSelectTrip.Enabled = true;
+                    SetPreambles();
                 }
             }
         }
@@ -275,6 +276,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         private void miReloadConfig_Click(object sender, EventArgs e)
         {
             ValidateAndLoadConfiguration();
+            SetPreambles();
             MessageBox.Show("The configuration was reloaded sucessfully.", "Config Reload Sucessful",
                                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
@@ -648,6 +650,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             }
             if (Trip != null)
             {
+                btnPack.Enabled = ConfigurationManager.AllowPacking;
                 SetupTrip();
             }
         }

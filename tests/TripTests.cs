@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Elsazo.CF.MatrixMobileAdHocConsol.Dialogs;
+using Elsazo.MatrixMobile.CF.DomainObjects;
+using Xunit;
+
+namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
+{
+    public class TripTests
+    {
+        private static void SetUp(int customerId)
+        {
+            TestSupport.Reset();
+            ConfigurationManager.LoadConfig();
+            Controller.LoadProxies();
+            Controller.ValidateUser("driver", "driver1");
+            Controller.LoadProxies();
+            ConfigurationManager.BusinessUnitId = 1;
+            ConfigurationManager.CustomerId = customerId;
+            ConfigurationManager.LocationAlias = "PLANT1";
+            Controller.GetAndSaveConfig(1, customerId);
+            MatrixMobileAdHocConsol.SetPreambles();
+            MatrixMobileAdHocConsol.Trip = null;
+            MatrixMobileAdHocConsol.MultiTrips = null;
+        }
+
+        private static void Search(SelectTrip select, int searchType, string value)
+        {
+            TestSupport.Field<ComboBox>(select, "cboSearchType").SelectedIndex = searchType;
+            TestSupport.Field<TextBox>(select, "txtValue").Text = value;
+            TestSupport.Field<DateTimePicker>(select, "dtpStart").Value = new DateTime(2026, 12, 1);
+            TestSupport.Field<DateTimePicker>(select, "dtpEnd").Value = new DateTime(2026, 12, 31);
+            TestSupport.Click(select, "btnSearch_Click");
+        }
+
+        private static List<string> SetupTrip()
+        {
+            TestSupport.Call(new MatrixMobileAdHocConsol(), "SetupTrip");
+            return MatrixMobileAdHocConsol.GetLocations().ConvertAll(d => d.DealerAlias + "/" + d.StopDetailInstanceId);
+        }
+
+        [Theory]
+        [InlineData(10, 0, "R100", "100001/9002,100002/9003")]
+        [InlineData(11, 3, "5001", "100002/9003,100001/9002")]
+        public void ChoosingATripLoadsItsDealerStopsInOrderOrReversed(int customerId, int searchType, string value, string dealers)
+        {
+            SetUp(customerId);
+            MatrixMobileAdHocConsol.MultiTrips = new List<Trip>();
+            using (SelectTrip select = new SelectTrip())
+            {
+                Search(select, searchType, value);
+                TestSupport.Field<ListBox>(select, "lstTrips").SelectedIndex = 0;
+                TestSupport.Click(select, "btnOk_Click");
+
+                Assert.Equal(DialogResult.OK, select.DialogResult);
+            }
+            Assert.Equal(5001, MatrixMobileAdHocConsol.Trip.TRIP_INSTANCE_ID);
+            Assert.Null(MatrixMobileAdHocConsol.MultiTrips);
+
+            Assert.Equal(dealers, string.Join(",", SetupTrip()));
+        }
+
+        [Fact]
+        public void AMasterRouteLoadsEveryTripWithRouteSuffixedDealers()
+        {
+            SetUp(10);
+            using (SelectTrip select = new SelectTrip())
+            {
+                Search(select, 4, "MR10");
+                TestSupport.Click(select, "btnOk_Click");
+
+                Assert.Equal(DialogResult.OK, select.DialogResult);
+            }
+            Assert.Equal(new[] { 5001, 5002 }, MatrixMobileAdHocConsol.MultiTrips.ConvertAll(t => t.TRIP_INSTANCE_ID));
+            Assert.Same(MatrixMobileAdHocConsol.MultiTrips[0], MatrixMobileAdHocConsol.Trip);
+
+            Assert.Equal("100001 - R100/9002,100002 - R100/9003,100003 - R200/9012,100001 - R200/9013", string.Join(",", SetupTrip()));
+
+            // CheckLocation matches the bare alias (first dealer wins), GetLocation only the full name
+            Assert.Equal(9002, MatrixMobileAdHocConsol.CheckLocation("100001").StopDetailInstanceId);
+            Assert.Equal(9012, MatrixMobileAdHocConsol.CheckLocation("100003").StopDetailInstanceId);
+            Assert.Null(MatrixMobileAdHocConsol.CheckLocation("PLANT1"));
+            Assert.Null(MatrixMobileAdHocConsol.GetLocation("100001"));
+            Assert.Equal(9013, MatrixMobileAdHocConsol.GetLocation("100001 - R200").StopDetailInstanceId);
+        }
+
+        [Theory]
+        [InlineData(0, "", "No Search Value")]
+        [InlineData(0, "R999", "No Trips Found")]
+        [InlineData(3, "50x1", "Invalid Trip Id")]
+        [InlineData(3, "9999", "Error")]
+        public void AFailedSearchIsToldAndOkThenRefusesTheEarlierResults(int searchType, string value, string caption)
+        {
+            SetUp(10);
+            using (SelectTrip select = new SelectTrip())
+            {
+                Search(select, 4, "MR10");
+                Search(select, searchType, value);
+                TestSupport.Click(select, "btnOk_Click");
+
+                Assert.NotEqual(DialogResult.OK, select.DialogResult);
+            }
+            Assert.Equal(new[] { caption, "No Trip Selected" }, TestSupport.Shown);
+            Assert.Null(MatrixMobileAdHocConsol.Trip);
+            Assert.Null(MatrixMobileAdHocConsol.MultiTrips);
+        }
+    }
+}

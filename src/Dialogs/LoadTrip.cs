@@ -19,7 +19,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
     public class LoadTrip : Form
     {
         // object to hold the current dealers status        
-        private DealerObject m_CurrentDealer;
+        private Dealer m_CurrentDealer;
 
         // object to hold the current lpn scan
         private string m_CurrentLPNScan;
@@ -47,7 +47,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             // These assignments raise cboDealer_SelectedIndexChanged, which sets m_CurrentDealer
             // before any dealer is scanned. The scan, close and button handlers dereference it
             // without a null check. SelectedIndex = 0 needs at least one dealer in the list.
-            this.cboDealer.DataSource = MatrixMobileAdHocConsol.GetDealers();
+            this.cboDealer.DataSource = MatrixMobileAdHocConsol.GetLocations();
             this.cboDealer.SelectedIndex = 0;
 
             // Start the scanning process
@@ -73,7 +73,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             try
             {
                 // Create a Reader object, using the application's scanner device
-                m_Reader = new Reader(MatrixMobileAdHocConsol.Scanner);
+                m_Reader = new Reader(MatrixMobileAdHocConsol.ScannerName);
 
                 // Create reader data and assign the data buffer
                 m_ReaderData = new ReaderData(ReaderDataTypes.Text, ReaderDataLengths.DefaultText);
@@ -198,7 +198,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             {
                 // A dealer with LPNs not yet uploaded cannot be switched away from; only Load or
                 // Reset empties that list.
-                if (m_CurrentDealer.LPNs.Count > 0)
+                if (m_CurrentDealer.ScannedParentPackages.Count > 0)
                 {
                     Utilities.PlaySound(ConfigurationManager.FailScanWaveFile);
                     MessageBox.Show("You must complete the load for a dealer before changing dealers!", 
@@ -225,7 +225,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     DealerNbr = DealerNbr.Remove(6, 1);
                 }
 
-                DealerObject Dealer = MatrixMobileAdHocConsol.GetDealer(DealerNbr);
+                Dealer Dealer = MatrixMobileAdHocConsol.CheckLocation(DealerNbr);
 
                 // check if dealer is valid dealer found for the trip
                 if (Dealer == null)
@@ -236,14 +236,14 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     return;
                 }
 
-                // ValueMember is DealerAlias, so this selects the entry whose alias equals the
+                // ValueMember is DealerAlias, so this selects the entry of the dealer found for the
                 // scanned number. When the selection changes, cboDealer_SelectedIndexChanged sets
                 // the dealer, clears the LPN scan state and redraws the tree, which is why this
                 // branch returns before the redraw at the end.
-                this.cboDealer.SelectedValue = DealerNbr;
+                this.cboDealer.SelectedValue = Dealer.DealerAlias;
                 // Sets the dealer even when the selection did not change and the handler did not
                 // run.
-                m_CurrentDealer = MatrixMobileAdHocConsol.GetDealer(DealerNbr);
+                m_CurrentDealer = Dealer;
                 return;
             }
 
@@ -253,7 +253,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 string nbr = Utilities.ProcessBarCode(TheBarcode, ConfigurationManager.ContainerPreambleUsesCheckDigit, ConfigurationManager.ContainerPreambleIgnoreCheckDigit);
 
                 // check if asset is already scanned
-                if (AssetExist(nbr) || MatrixMobileAdHocConsol.AssetExist(nbr))
+                if (AssetExist(nbr) || MatrixMobileAdHocConsol.ChildPackageExists(nbr))
                 {
                     Utilities.PlaySound(ConfigurationManager.FailScanWaveFile);
                     MessageBox.Show("Asset " + nbr + " has already been scanned!", 
@@ -275,7 +275,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 // m_CurrentAssetScans counts only the scans made into the open LPN. It decides
                 // whether a rescan closes that LPN and whether a dealer change or closing the form
                 // is refused.
-                m_CurrentAssetScans.Add(new AssetObject(nbr, false, 0));
+                m_CurrentAssetScans.Add(new ChildPackage(nbr, false, 0, true, null));
             }
 
             // LPN SCAN
@@ -317,7 +317,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 }
 
                 // check if lpn is already scanned
-                if (LPNExist(TheBarcode) || MatrixMobileAdHocConsol.LPNExist(TheBarcode))
+                if (LPNExist(TheBarcode) || MatrixMobileAdHocConsol.ParentPackageExists(TheBarcode))
                 {
                     Utilities.PlaySound(ConfigurationManager.FailScanWaveFile);
                     MessageBox.Show("LPN " + TheBarcode + " has already been scanned!", "LPN Already Scanned", 
@@ -361,7 +361,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 if (pq.ShowDialog() == DialogResult.OK)
                 {
                     AddAssetToLPN(m_CurrentLPNScan, TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity);
-                    m_CurrentAssetScans.Add(new AssetObject(TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity));
+                    m_CurrentAssetScans.Add(new ChildPackage(TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity, false, null));
                 }
             }
 
@@ -390,7 +390,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         private void cboDealer_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.tvDealer.Nodes.Clear();
-            DealerObject Dealer = MatrixMobileAdHocConsol.GetDealer(this.cboDealer.SelectedValue.ToString());
+            Dealer Dealer = MatrixMobileAdHocConsol.GetLocation(this.cboDealer.SelectedValue.ToString());
 
             // set current dealer
             m_CurrentDealer = Dealer;
@@ -422,7 +422,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         /// </summary>
         private void LoadTrip_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (m_CurrentDealer.LPNs.Count > 0)
+            if (m_CurrentDealer.ScannedParentPackages.Count > 0)
             {
                 MessageBox.Show("You must complete the load for a dealer before leaving!", 
                     "Complete Load", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
@@ -467,13 +467,14 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 // parent node selected
                 return;
             }
-            // A node with a grandparent is an asset, and its parent's text is the LPN id.
+            // A node with a grandparent is an asset, and its parent's text is the LPN id. A part's
+            // node text carries " (qty n)" after its id.
             if (this.tvDealer.SelectedNode.Parent.Parent != null)
             {
                 if (MessageBox.Show("Are you sure you want to remove this tote?", 
                     "Remove Tote", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    RemoveAssetFromLPN(this.tvDealer.SelectedNode.Parent.Text, this.tvDealer.SelectedNode.Text);
+                    RemoveAssetFromLPN(this.tvDealer.SelectedNode.Parent.Text, this.tvDealer.SelectedNode.Text.Split(' ')[0]);
                 }
                 else
                 {
@@ -499,15 +500,15 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         private void btnReset_Click(object sender, EventArgs e)
         {
             // should never hit this but just in case
-            if (m_CurrentDealer.LPNs.Count == 0) return;
+            if (m_CurrentDealer.ScannedParentPackages.Count == 0) return;
 
             // ask to reset
             if (MessageBox.Show("Are you sure you want to reset all scans for this dealer?",
                 "Reset Scans", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                // Reset discards unsent scans only; anything already uploaded stays in the global
-                // lists.
-                m_CurrentDealer.LPNs.Clear();
+                // Reset discards unsent scans only; anything already uploaded stays in the stop's
+                // loaded packages.
+                m_CurrentDealer.ScannedParentPackages.Clear();
                 m_CurrentLPNScan = null;
                 m_CurrentAssetScans.Clear();
                 this.m_ShipmentsUploaded = false;
@@ -518,7 +519,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            if (m_CurrentDealer.LPNs.Count == 0)
+            if (m_CurrentDealer.ScannedParentPackages.Count == 0)
             {
                 MessageBox.Show("At least one LPN is required!", 
                     "LPN Required", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -531,7 +532,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 // verify connection to matrix
                 if (!Controller.ServerStatus(true)) return;
 
-                int containerPreambleLen = ConfigurationManager.ContainerPreambleLength.Value;
+                int containerPreambleLen = ConfigurationManager.ContainerPreambleLength;
 
                 // upload shipment
                 if (!m_ShipmentsUploaded)
@@ -570,17 +571,17 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     // list, while each LPN's package details keep their own lines. For example,
                     // part P with quantity 3 in one LPN and 2 in another gives one shipment part P
                     // with quantity 5, plus two details of 3 and 2.
-                    foreach (LPNObject LPN in m_CurrentDealer.LPNs)
+                    foreach (ParentPackage LPN in m_CurrentDealer.ScannedParentPackages)
                     {
-                        foreach (AssetObject Asset in LPN.Assets.Where(a => a.IsPart == true))
+                        foreach (ChildPackage Asset in LPN.ChildPackages.Where(a => a.IsPart == true))
                         {
-                            if (dict.ContainsKey(Asset.AssetId))
+                            if (dict.ContainsKey(Asset.ChildPackageId))
                             {
-                                dict[Asset.AssetId] += Asset.PartQuantity;
+                                dict[Asset.ChildPackageId] += Asset.PartQuantity;
                             }
                             else
                             {
-                                dict.Add(Asset.AssetId, Asset.PartQuantity);
+                                dict.Add(Asset.ChildPackageId, Asset.PartQuantity);
                             }
                         }
                     }
@@ -593,23 +594,23 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
 
                     // now insert all of the LPN's and containers
-                    foreach (LPNObject LPN in m_CurrentDealer.LPNs)
+                    foreach (ParentPackage LPN in m_CurrentDealer.ScannedParentPackages)
                     {
                         AdHocPackage package = new AdHocPackage();
                         List<AdHocPackageDetail> pkgDetailList = new List<AdHocPackageDetail>();
 
                         // add LPN package
-                        package.PACKAGE_LABEL = LPN.LPNId;
+                        package.PACKAGE_LABEL = LPN.ParentPackageId;
                         package.PACKAGE_TYPE_ID = 1;
                         packageList.Add(package);
 
                         // add assets
-                        foreach (AssetObject asset in LPN.Assets)
+                        foreach (ChildPackage asset in LPN.ChildPackages)
                         {
                             if (asset.IsPart == true)
                             {
                                 AdHocPackageDetail packageDetail = new AdHocPackageDetail();
-                                packageDetail.PART_NUMBER = asset.AssetId;
+                                packageDetail.PART_NUMBER = asset.ChildPackageId;
                                 packageDetail.QUANTITY = asset.PartQuantity;
                                 pkgDetailList.Add(packageDetail);
                             }
@@ -617,12 +618,12 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                             {
                                 // Add tote package
                                 AdHocPackage toteAsset = new AdHocPackage();
-                                toteAsset.PARENT_PACKAGE_LABEL = LPN.LPNId;
-                                toteAsset.PACKAGE_LABEL = asset.AssetId;
+                                toteAsset.PARENT_PACKAGE_LABEL = LPN.ParentPackageId;
+                                toteAsset.PACKAGE_LABEL = asset.ChildPackageId;
                                 toteAsset.PACKAGE_TYPE_ID = 2;
 
                                 // Preamble Length
-                                toteAsset.CONTAINER_TYPE = asset.AssetId.Substring(0, containerPreambleLen);
+                                toteAsset.CONTAINER_TYPE = asset.ChildPackageId.Substring(0, containerPreambleLen);
 
                                 packageList.Add(toteAsset);
                             }
@@ -637,28 +638,23 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     shipment.PACKAGES = packageList.ToArray();
 
                     // insert shipment
-                    int result = Controller.InsertShipment(loadDoc);
-                    // InsertShipment signals failure with Int32.MinValue. Only after success are
-                    // the LPNs and assets copied into the global lists that the duplicate checks
-                    // consult, so after a failure the same labels can be sent again by a retry.
-                    if (result != Int32.MinValue)
+                    int? result = Controller.InsertShipment(loadDoc);
+                    // InsertShipment signals failure with null. Only after success are the LPNs
+                    // added to the stop's loaded packages that the duplicate checks consult, so
+                    // after a failure the same labels can be sent again by a retry.
+                    if (result != null)
                     {
                         this.m_ShipmentsUploaded = true;
 
                         // increase dealer count
                         m_CurrentDealer.ShipmentCount = m_CurrentDealer.ShipmentCount + 1;
 
-                        // add lpn and assets to global lists
-                        foreach (LPNObject LPN in m_CurrentDealer.LPNs)
+                        // add lpns and their assets to the stop's loaded packages
+                        foreach (ParentPackage LPN in m_CurrentDealer.ScannedParentPackages)
                         {
-                            MatrixMobileAdHocConsol.AddLPN(LPN.LPNId);
-                            foreach (AssetObject asset in LPN.Assets)
-                            {
-                                // Asset ids go into the global list upper-cased, LPN ids as
-                                // scanned.
-                                MatrixMobileAdHocConsol.AddAsset(asset.AssetId.ToUpper());
-                            }
+                            LPN.IsLoaded = true;
                         }
+                        MatrixMobileAdHocConsol.AddPackagesForStop(m_CurrentDealer.StopDetailInstanceId, new List<ParentPackage>(m_CurrentDealer.ScannedParentPackages));
                     }
                 }
 
@@ -674,8 +670,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 if (this.m_ShipmentsUploaded)
                 {
                     // After success the dealer's scans are cleared, and these labels are from then
-                    // on rejected as already scanned through the global lists.
-                    m_CurrentDealer.LPNs.Clear();
+                    // on rejected as already scanned through the stop's loaded packages.
+                    m_CurrentDealer.ScannedParentPackages.Clear();
                     m_CurrentLPNScan = null;
                     m_CurrentAssetScans.Clear();
                     this.m_ShipmentsUploaded = false;
@@ -695,34 +691,34 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
         /// <summary>
         /// Compares ordinal and case-sensitive against the current dealer's unsent LPNs only.
-        /// Uploaded LPNs are checked through MatrixMobileAdHocConsol.LPNExist.
+        /// Uploaded LPNs are checked through MatrixMobileAdHocConsol.ParentPackageExists.
         /// </summary>
         private bool LPNExist(string LPN)
         {
-            foreach (LPNObject item in m_CurrentDealer.LPNs)
+            foreach (ParentPackage item in m_CurrentDealer.ScannedParentPackages)
             {
-                if (item.LPNId == LPN) return true;
+                if (item.ParentPackageId == LPN) return true;
             }
             return false;
         }
 
         private bool AssetExist(string AssetId)
         {
-            foreach (LPNObject item in m_CurrentDealer.LPNs)
+            foreach (ParentPackage item in m_CurrentDealer.ScannedParentPackages)
             {
-                foreach (AssetObject asset in item.Assets)
+                foreach (ChildPackage asset in item.ChildPackages)
                 {
-                    if (asset.AssetId == AssetId) return true;
+                    if (asset.ChildPackageId == AssetId) return true;
                 }
             }
             return false;
         }
 
-        private LPNObject GetLPN(DealerObject Dealer, string LPNId)
+        private ParentPackage GetLPN(Dealer Dealer, string LPNId)
         {
-            foreach (LPNObject item in Dealer.LPNs)
+            foreach (ParentPackage item in Dealer.ScannedParentPackages)
             {
-                if (item.LPNId == LPNId)
+                if (item.ParentPackageId == LPNId)
                 {
                     return item;
                 }
@@ -730,11 +726,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             return null;
         }
 
-        private AssetObject GetAsset(LPNObject LPN, string AssetId)
+        private ChildPackage GetAsset(ParentPackage LPN, string AssetId)
         {
-            foreach (AssetObject asset in LPN.Assets)
+            foreach (ChildPackage asset in LPN.ChildPackages)
             {
-                if (asset.AssetId == AssetId)
+                if (asset.ChildPackageId == AssetId)
                 {
                     return asset;
                 }
@@ -744,7 +740,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
         private void AddLPNToDealer(string LPNId)
         {
-            m_CurrentDealer.LPNs.Add(new LPNObject(LPNId));
+            m_CurrentDealer.ScannedParentPackages.Add(new ParentPackage(LPNId, false, null));
         }
 
         /// <summary>
@@ -753,21 +749,21 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         /// </summary>
         private void AddAssetToLPN(string LPNId, string AssetId, bool isPart, int partQuantity)
         {
-            LPNObject LPN = GetLPN(m_CurrentDealer, LPNId);
-            LPN.Assets.Add(new AssetObject(AssetId, isPart, partQuantity));
+            ParentPackage LPN = GetLPN(m_CurrentDealer, LPNId);
+            LPN.ChildPackages.Add(new ChildPackage(AssetId, isPart, partQuantity, !isPart, null));
         }
 
         private void RemoveLPNFromDealer(string LPNId)
         {
-            LPNObject LPN = GetLPN(m_CurrentDealer, LPNId);
-            m_CurrentDealer.LPNs.Remove(LPN);            
+            ParentPackage LPN = GetLPN(m_CurrentDealer, LPNId);
+            m_CurrentDealer.ScannedParentPackages.Remove(LPN);            
         }
 
         private void RemoveAssetFromLPN(string LPNId, string AssetId)
         {
-            LPNObject LPN = GetLPN(m_CurrentDealer, LPNId);
-            AssetObject Asset = GetAsset(LPN, AssetId);
-            LPN.Assets.Remove(Asset);
+            ParentPackage LPN = GetLPN(m_CurrentDealer, LPNId);
+            ChildPackage Asset = GetAsset(LPN, AssetId);
+            LPN.ChildPackages.Remove(Asset);
         }
 
         private void LoadDealer()
@@ -776,20 +772,20 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
             // first load the current values from this session
             TreeNode dealerNode = new TreeNode(m_CurrentDealer.DealerAlias + " - Loaded Shipments: " + m_CurrentDealer.ShipmentCount.ToString());
-            foreach (LPNObject LPN in m_CurrentDealer.LPNs)
+            foreach (ParentPackage LPN in m_CurrentDealer.ScannedParentPackages)
             {
-                TreeNode LPNNode = new TreeNode(LPN.LPNId);
+                TreeNode LPNNode = new TreeNode(LPN.ParentPackageId);
 
-                foreach (AssetObject asset in LPN.Assets)
+                foreach (ChildPackage asset in LPN.ChildPackages)
                 {
                     TreeNode assetNode;
                     if (asset.IsPart == true)
                     {
-                        assetNode = new TreeNode(asset.AssetId + " (qty " + asset.PartQuantity + ")");
+                        assetNode = new TreeNode(asset.ChildPackageId + " (qty " + asset.PartQuantity + ")");
                     }
                     else
                     {
-                        assetNode = new TreeNode(asset.AssetId);
+                        assetNode = new TreeNode(asset.ChildPackageId);
                     }
                     LPNNode.Nodes.Add(assetNode);
                 }
@@ -807,8 +803,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             this.tvLoadStatus.Nodes.Clear();
 
             // load dealer status            
-            List<DealerObject> dealerObjList = MatrixMobileAdHocConsol.GetDealers();
-            foreach (DealerObject dealer in dealerObjList)
+            List<Dealer> dealerObjList = MatrixMobileAdHocConsol.GetLocations();
+            foreach (Dealer dealer in dealerObjList)
             {
                 TreeNode dealerNode = new TreeNode(dealer.DealerAlias + " - Loaded Shipments: " + dealer.ShipmentCount.ToString());
                 this.tvLoadStatus.Nodes.Add(dealerNode);
@@ -827,31 +823,31 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         {
             this.tvAssets.Nodes.Clear();
 
-            List<DealerObject> dealerObjList = MatrixMobileAdHocConsol.GetDealers();
+            List<Dealer> dealerObjList = MatrixMobileAdHocConsol.GetLocations();
             int toteCount = 0;
             int cageCount = 0;
             TreeNode TotesNode = new TreeNode("Totes");
             TreeNode CagesNode = new TreeNode("Cages");
 
             // loop through all the assets of every dealer
-            foreach (DealerObject dealer in dealerObjList)
+            foreach (Dealer dealer in dealerObjList)
             {
-                foreach (LPNObject lpn in dealer.LPNs)
+                foreach (ParentPackage lpn in dealer.ScannedParentPackages)
                 {
-                    foreach (AssetObject asset in lpn.Assets)
+                    foreach (ChildPackage asset in lpn.ChildPackages)
                     {
                         TreeNode AssetNode;
                         if (asset.IsPart == true)
                         {
-                            AssetNode = new TreeNode(asset.AssetId + " (qty " + asset.PartQuantity + ")");
+                            AssetNode = new TreeNode(asset.ChildPackageId + " (qty " + asset.PartQuantity + ")");
                         }
                         else
                         {
-                            AssetNode = new TreeNode(asset.AssetId);
+                            AssetNode = new TreeNode(asset.ChildPackageId);
                         }
                         
                         // add totes and cages seperately
-                        if (asset.AssetId.StartsWith("T") || asset.AssetId.StartsWith("A"))
+                        if (asset.ChildPackageId.StartsWith("T") || asset.ChildPackageId.StartsWith("A"))
                         {
                             TotesNode.Nodes.Add(AssetNode);
                             toteCount += 1;

@@ -12,19 +12,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         // Trip 5001 selected the way the main form does; dealers 100001 and 100002.
         private static LoadTrip Start()
         {
-            TestSupport.Reset();
-            ConfigurationManager.LoadConfig();
-            Controller.LoadProxies();
-            Controller.ValidateUser("driver", "driver1");
-            Controller.LoadProxies();
-            ConfigurationManager.BusinessUnitId = 1;
-            ConfigurationManager.CustomerId = 10;
-            ConfigurationManager.LocationAlias = "PLANT1";
-            Controller.GetAndSaveConfig(1, 10);
-            MatrixMobileAdHocConsol.SetPreambles();
-            MatrixMobileAdHocConsol.MultiTrips = null;
-            MatrixMobileAdHocConsol.Trip = Controller.GetTripById(5001);
-            TestSupport.Call(new MatrixMobileAdHocConsol(), "SetupTrip");
+            TestSupport.LogIn(10);
+            TestSupport.SelectTrip(5001);
             return new LoadTrip();
         }
 

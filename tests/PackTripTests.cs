@@ -16,20 +16,9 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         {
             if (reset)
             {
-                TestSupport.Reset();
-                ConfigurationManager.LoadConfig();
-                Controller.LoadProxies();
-                Controller.ValidateUser("driver", "driver1");
-                Controller.LoadProxies();
-                ConfigurationManager.BusinessUnitId = 1;
-                ConfigurationManager.CustomerId = 10;
-                ConfigurationManager.LocationAlias = "PLANT1";
-                Controller.GetAndSaveConfig(1, 10);
-                MatrixMobileAdHocConsol.SetPreambles();
+                TestSupport.LogIn(10);
             }
-            MatrixMobileAdHocConsol.Trip = Controller.GetTripById(5001);
-            MatrixMobileAdHocConsol.MultiTrips = null;
-            TestSupport.Call(new MatrixMobileAdHocConsol(), "SetupTrip");
+            TestSupport.SelectTrip(5001);
             TestSupport.Shown.Clear();
             return new PackTrip();
         }

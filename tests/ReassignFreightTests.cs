@@ -13,22 +13,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         // Driver logged in for BU 1 / customer 10 with trip 5001 selected as the main form does.
         private static void SetUpTrip5001()
         {
-            TestSupport.Reset();
-            ConfigurationManager.LoadConfig();
-            Controller.LoadProxies();
-            Controller.ValidateUser("driver", "driver1");
-            Controller.LoadProxies();
-            ConfigurationManager.BusinessUnitId = 1;
-            ConfigurationManager.CustomerId = 10;
-            ConfigurationManager.LocationAlias = "PLANT1";
-            Controller.GetAndSaveConfig(1, 10);
-            MatrixMobileAdHocConsol.SetPreambles();
-            MatrixMobileAdHocConsol.MultiTrips = null;
-            MatrixMobileAdHocConsol.Trip = Controller.GetTripById(5001);
-            using (MatrixMobileAdHocConsol main = new MatrixMobileAdHocConsol())
-            {
-                TestSupport.Call(main, "SetupTrip");
-            }
+            TestSupport.LogIn(10);
+            TestSupport.SelectTrip(5001);
         }
 
         private static void LoadLPNForStop9002(string lpn)

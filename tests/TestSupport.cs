@@ -50,6 +50,34 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             }
         }
 
+        /// <summary>
+        /// Reset, then the driver logged in and set up for business unit 1, the customer and
+        /// PLANT1, as Login and Setup leave the program.
+        /// </summary>
+        public static void LogIn(int customerId)
+        {
+            Reset();
+            ConfigurationManager.LoadConfig();
+            Controller.LoadProxies();
+            Controller.ValidateUser("driver", "driver1");
+            Controller.LoadProxies();
+            ConfigurationManager.BusinessUnitId = 1;
+            ConfigurationManager.CustomerId = customerId;
+            ConfigurationManager.LocationAlias = "PLANT1";
+            Controller.GetAndSaveConfig(1, customerId);
+            MatrixMobileAdHocConsol.SetPreambles();
+        }
+
+        /// <summary>
+        /// One trip selected and set up the way the main form does after SelectTrip.
+        /// </summary>
+        public static void SelectTrip(int tripId)
+        {
+            MatrixMobileAdHocConsol.MultiTrips = null;
+            MatrixMobileAdHocConsol.Trip = Controller.GetTripById(tripId);
+            Call(new MatrixMobileAdHocConsol(), "SetupTrip");
+        }
+
         private static string RepositoryRoot()
         {
             string dir = OutputDirectory;

@@ -11,16 +11,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
     {
         private static void SetUp(int customerId)
         {
-            TestSupport.Reset();
-            ConfigurationManager.LoadConfig();
-            Controller.LoadProxies();
-            Controller.ValidateUser("driver", "driver1");
-            Controller.LoadProxies();
-            ConfigurationManager.BusinessUnitId = 1;
-            ConfigurationManager.CustomerId = customerId;
-            ConfigurationManager.LocationAlias = "PLANT1";
-            Controller.GetAndSaveConfig(1, customerId);
-            MatrixMobileAdHocConsol.SetPreambles();
+            TestSupport.LogIn(customerId);
             MatrixMobileAdHocConsol.Trip = null;
             MatrixMobileAdHocConsol.MultiTrips = null;
         }

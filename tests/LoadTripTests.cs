@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -128,6 +129,23 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
                 }
 
                 Assert.Equal("12345678", Unsent(load));
+            }
+        }
+
+        [Fact]
+        public void AMasterRouteLoadShipsToTheDealersLocation()
+        {
+            TestSupport.LogIn(10);
+            MatrixMobileAdHocConsol.MultiTrips = Controller.GetTripsByMasterRouteIDNumberAndDate("MR10", new DateTime(2026, 12, 1), new DateTime(2026, 12, 31)).ToList();
+            MatrixMobileAdHocConsol.Trip = MatrixMobileAdHocConsol.MultiTrips[0];
+            TestSupport.Call(new MatrixMobileAdHocConsol(), "SetupTrip");
+            using (LoadTrip load = new LoadTrip())
+            {
+                Scan(load, "D100003 L12345678");
+                TestSupport.Click(load, "btnLoad_Click");
+
+                Assert.Equal("100003", XDocument.Load(TestSupport.ServerFile).Descendants("SHIPTO_ALIAS").Single().Value);
+                Assert.Equal(1, MatrixMobileAdHocConsol.GetLocation("100003 - R200").ShipmentCount);
             }
         }
 

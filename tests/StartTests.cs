@@ -23,6 +23,13 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             Assert.Equal(3, ConfigurationManager.ProxyConfigurations.Length);
             Assert.Same(ConfigurationManager.ProxyConfigurations[0], ConfigurationManager.SelectedProxyConfiguration);
             Assert.Contains("localhost", ConfigurationManager.SelectedProxyConfiguration.FreightStagingProxyURL);
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(ConfigFile);
+            doc.GetElementsByTagName("ConnectionType")[0].InnerText = "Extranet";
+            doc.Save(ConfigFile);
+            ConfigurationManager.LoadConfig();
+            Assert.Equal("Extranet", ConfigurationManager.SelectedProxyConfiguration.Name);
         }
 
         [Theory]

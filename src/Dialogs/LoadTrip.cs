@@ -562,7 +562,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     shipment.SHIP_DATETIME = shipDateTime;
                     shipment.DELIVERY_DATETIME = m_CurrentDealer.DeliveryDateTime;
                     shipment.SHIPFROM_ALIAS = ConfigurationManager.LocationAlias;
-                    shipment.SHIPTO_ALIAS = m_CurrentDealer.DealerAlias;
+                    // A master route load names its dealers "alias - route"; the shipment goes to the alias.
+                    shipment.SHIPTO_ALIAS = m_CurrentDealer.DealerAlias.Split(new string[] { " - " }, StringSplitOptions.None)[0];
                     shipment.AUTHOR = MatrixMobileAdHocConsol.CurrentUserName;
 
                     // create dictionary to hold parts with quantities

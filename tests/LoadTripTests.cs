@@ -24,20 +24,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             foreach (string scan in scans.Split(' '))
             {
                 string[] parts = scan.Split(':');
-                Timer answer = new Timer { Interval = 50 };
-                answer.Tick += delegate
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (!(form is PartQuantity) || !form.Visible) continue;
-                        answer.Stop();
-                        TestSupport.Field<TextBox>(form, "txtQuantity").Text = parts[1];
-                        TestSupport.Click(form, "btnOk_Click");
-                    }
-                };
-                if (parts.Length > 1) answer.Start();
+                if (parts.Length > 1) TestSupport.Quantity = parts[1];
                 TestSupport.Call(load, "HandleData", new ReaderData(ReaderDataTypes.Text, ReaderDataLengths.DefaultText) { Text = parts[0] });
-                answer.Dispose();
             }
         }
 

@@ -56,14 +56,16 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         public void PacksTwoLPNsUnderAMasterLabelAndAToteUnderAnLPN()
         {
             PackTrip pack = Start();
-            Scan(pack, "D1000019 M5000001 L12345678 L12345679 M5000001 L12345680 TOT10001 L12345680");
-            Assert.Equal("5000001[12345678,12345679] 12345680[TOT10001]", Pending(pack));
+            TestSupport.Quantity = "3";
+            Scan(pack, "D1000019 M5000001 L12345678 L12345679 M5000001 L12345680 TOT10001 PAB100 L12345680");
+            Assert.Equal("5000001[12345678,12345679] 12345680[TOT10001,AB100]", Pending(pack));
             Assert.True(CloseRefused(pack));
 
             TestSupport.Click(pack, "btnPack_Click");
 
             int deliveryId = MatrixMobileAdHocConsol.GetLocation("100001").FreightStagingDeliveryId.Value;
-            Assert.Equal("5000001:3:: 12345678:1:5000001: 12345679:1:5000001: 12345680:1:: TOT10001:2:12345680:TOT", Staged(deliveryId));
+            Assert.Equal("5000001:3:: 12345678:1:5000001: 12345679:1:5000001: 12345680:1:: TOT10001:2:12345680:TOT AB100:4:12345680:", Staged(deliveryId));
+            Assert.Equal(3, Controller.GetFreightStaging(deliveryId).Packages.Last().Details.Single().QUANTITY);
             Assert.Equal("", Pending(pack));
             Assert.Equal(2, TestSupport.Field<TreeView>(pack, "tvStaged").Nodes.Count);
             Assert.Contains("Pack Successful", TestSupport.Shown);

@@ -29,6 +29,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         /// </summary>
         public static DialogResult Answer = DialogResult.Yes;
 
+        /// <summary>
+        /// The quantity typed into the part quantity dialog when a part scan opens it.
+        /// </summary>
+        public static string Quantity = "1";
+
         private static Timer s_timer;
 
         /// <summary>
@@ -41,6 +46,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             File.Copy(Path.Combine(root, "src", "MatrixMobileAdHocConsol.exe.config"), Path.Combine(OutputDirectory, "MatrixMobileAdHocConsol.exe.config"), true);
             Shown.Clear();
             Answer = DialogResult.Yes;
+            Quantity = "1";
             if (s_timer == null)
             {
                 s_timer = new Timer();
@@ -92,6 +98,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         {
             foreach (Form form in new List<Form>(EnumerateOpenForms()))
             {
+                if (form is Dialogs.PartQuantity && form.Visible)
+                {
+                    Field<TextBox>(form, "txtQuantity").Text = Quantity;
+                    Click(form, "btnOk_Click");
+                }
                 if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
                 Shown.Add(form.Text);
                 bool yesNo = false;

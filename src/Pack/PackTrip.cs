@@ -401,14 +401,9 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Pack
             if (m_CurrentDealer == null) return;
 
             List<string> labels = new List<string>();
-            foreach (TreeNode parentNode in this.tvStaged.Nodes)
-            {
-                if (parentNode.Checked) labels.Add((string)parentNode.Tag);
-                foreach (TreeNode childNode in parentNode.Nodes)
-                {
-                    if (childNode.Checked) labels.Add((string)childNode.Tag);
-                }
-            }
+            List<string> children = new List<string>();
+            GetChosenLabels(labels, children);
+            labels.AddRange(children);
             if (labels.Count == 0)
             {
                 MessageBox.Show("You must choose the packages to remove!", "Choose Packages",
@@ -436,14 +431,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Pack
 
             List<string> parents = new List<string>();
             List<string> children = new List<string>();
-            foreach (TreeNode parentNode in this.tvStaged.Nodes)
-            {
-                if (parentNode.Checked) parents.Add((string)parentNode.Tag);
-                foreach (TreeNode childNode in parentNode.Nodes)
-                {
-                    if (childNode.Checked) children.Add((string)childNode.Tag);
-                }
-            }
+            GetChosenLabels(parents, children);
             if (parents.Count != 1 || children.Count == 0)
             {
                 MessageBox.Show("You must choose the packages to move and the one parent package to move them to!", "Choose Packages",
@@ -514,6 +502,21 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Pack
 
             LoadStaged(Controller.GetActiveFreightStagingPackagesForStop(dealer.StopDetailInstanceId, false));
             LoadPending();
+        }
+
+        /// <summary>
+        /// The labels of the checked parent and child packages in the staged tree.
+        /// </summary>
+        private void GetChosenLabels(List<string> parents, List<string> children)
+        {
+            foreach (TreeNode parentNode in this.tvStaged.Nodes)
+            {
+                if (parentNode.Checked) parents.Add((string)parentNode.Tag);
+                foreach (TreeNode childNode in parentNode.Nodes)
+                {
+                    if (childNode.Checked) children.Add((string)childNode.Tag);
+                }
+            }
         }
 
         /// <summary>

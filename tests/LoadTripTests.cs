@@ -19,7 +19,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         }
 
         // Scans each barcode (space separated); "PAB100:3" answers the part quantity dialog with 3.
-        private static void Scan(LoadTrip load, string scans)
+        internal static void Scan(LoadTrip load, string scans)
         {
             foreach (string scan in scans.Split(' '))
             {

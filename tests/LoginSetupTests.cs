@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using System.Xml.Linq;
 using Elsazo.CF.MatrixMobileAdHocConsol.Dialogs;
 using Xunit;
 
@@ -112,6 +114,40 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
                 Assert.Equal("Online", TestSupport.Field<Label>(status, "lblServer").Text);
                 Assert.Equal("driver", TestSupport.Field<Label>(status, "lblUser").Text);
             }
+        }
+
+        [Fact]
+        public void ReloadConfigTakesTheServersNewSettingsAndPreambles()
+        {
+            TestSupport.LogIn(10);
+            XDocument server = XDocument.Load(TestSupport.ServerFile);
+            XElement config = server.Descendants("Configuration").First(c => (string)c.Attribute("CUSTOMER_ID") == "10");
+            config.Descendants("LPN_MIN_LENGTH").Single().Value = "9";
+            config.Descendants("CONTAINER_PREAMBLE").Single().Value = "T";
+            server.Save(TestSupport.ServerFile);
+
+            TestSupport.Click(new MatrixMobileAdHocConsol(), "miReloadConfig_Click");
+
+            Assert.Equal(9, ConfigurationManager.LPNMinLength);
+            Assert.Equal("T", MatrixMobileAdHocConsol.ContainerPreambles);
+            Assert.Equal(new[] { "Config Reload Sucessful" }, TestSupport.Shown);
+        }
+
+        [Fact]
+        public void DiagnosticsNamesTheSelectedProxiesAndTheServerOnline()
+        {
+            LogIn();
+            ProxyConfiguration proxy = ConfigurationManager.SelectedProxyConfiguration;
+
+            TestSupport.Click(new MatrixMobileAdHocConsol(), "miDiagnostics_Click");
+
+            string text = TestSupport.Texts.Single();
+            foreach (string url in new[] { proxy.CommonProxyURL, proxy.DiagnosticProxyURL, proxy.AdHocShipmentProxyURL, proxy.ShipmentTrackingProxyURL,
+                proxy.AuthenticationProxyURL, proxy.ConfigurationProxyURL, proxy.FreightStagingProxyURL })
+            {
+                Assert.Contains(url, text);
+            }
+            Assert.EndsWith("Server: Online", text);
         }
 
         [Theory]

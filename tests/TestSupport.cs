@@ -25,6 +25,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         public static readonly List<string> Shown = new List<string>();
 
         /// <summary>
+        /// The texts of those message boxes, in the same order.
+        /// </summary>
+        public static readonly List<string> Texts = new List<string>();
+
+        /// <summary>
         /// The answer given to the next message boxes (OK boxes take OK whatever this says).
         /// </summary>
         public static DialogResult Answer = DialogResult.Yes;
@@ -45,6 +50,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             File.Copy(Path.Combine(root, "stubs", "MatrixServer.xml"), ServerFile, true);
             File.Copy(Path.Combine(root, "src", "MatrixMobileAdHocConsol.exe.config"), Path.Combine(OutputDirectory, "MatrixMobileAdHocConsol.exe.config"), true);
             Shown.Clear();
+            Texts.Clear();
             Answer = DialogResult.Yes;
             Quantity = "1";
             if (s_timer == null)
@@ -105,6 +111,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
                 }
                 if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
                 Shown.Add(form.Text);
+                Texts.Add(Field<string>(form, "msgbox_text"));
                 bool yesNo = false;
                 foreach (Control control in form.Controls)
                 {

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using Elsazo.CF.MatrixMobileAdHocConsol.Dialogs;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using log4net.Appender;
+using log4net.Config;
 using Xunit;
 
 namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
@@ -95,6 +99,93 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             Assert.Equal(new[] { caption, "No Trip Selected" }, TestSupport.Shown);
             Assert.Null(MatrixMobileAdHocConsol.Trip);
             Assert.Null(MatrixMobileAdHocConsol.MultiTrips);
+        }
+
+        [Fact]
+        public void TripDetailsListsTheDealersWithTheirDeliveryAndShipments()
+        {
+            TestSupport.LogIn(10);
+            TestSupport.SelectTrip(5001);
+            using (LoadTrip load = new LoadTrip())
+            {
+                LoadTripTests.Scan(load, "D100001 L12345678");
+                TestSupport.Click(load, "btnLoad_Click");
+            }
+
+            using (TripDetails details = new TripDetails())
+            {
+                TestSupport.Call(details, "TripDetails_Load", details, EventArgs.Empty);
+                Assert.Equal("R100", TestSupport.Field<Label>(details, "lblRouteNumber").Text);
+                Assert.Equal(new[] { "100001 12/14 08:00 1", "100002 12/14 10:00 0" }, TestSupport.Field<ListView>(details, "lvDealers").Items.Cast<ListViewItem>()
+                    .Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))));
+            }
+        }
+
+        [Fact]
+        public void ClearTripAsksFirstAndTheDropdownSwitchesTheMasterRoutesTrip()
+        {
+            SetUp(10);
+            using (MatrixMobileAdHocConsol form = new MatrixMobileAdHocConsol())
+            {
+                Timer answer = new Timer { Interval = 50 };
+                answer.Tick += (sender, e) =>
+                {
+                    SelectTrip select = Application.OpenForms.OfType<SelectTrip>().FirstOrDefault(f => f.Visible);
+                    if (select == null) return;
+                    answer.Stop();
+                    Search(select, 4, "MR10");
+                    TestSupport.Click(select, "btnOk_Click");
+                };
+                answer.Start();
+                TestSupport.Click(form, "btnSelectTrip_Click");
+                answer.Dispose();
+
+                Dealer first = MatrixMobileAdHocConsol.GetLocations()[0];
+                TestSupport.Field<ComboBox>(form, "ddlTripId").SelectedIndex = 1;
+                Assert.Equal(5002, MatrixMobileAdHocConsol.Trip.TRIP_INSTANCE_ID);
+                Assert.Equal("R200", TestSupport.Field<Label>(form, "lblRouteNumber").Text);
+                Assert.Equal(4, MatrixMobileAdHocConsol.GetLocations().Count);
+                Assert.NotSame(first, MatrixMobileAdHocConsol.GetLocations()[0]);
+
+                TestSupport.Answer = DialogResult.No;
+                TestSupport.Click(form, "btnClearTrip_Click");
+                Assert.Same(MatrixMobileAdHocConsol.MultiTrips[1], MatrixMobileAdHocConsol.Trip);
+
+                TestSupport.Answer = DialogResult.Yes;
+                TestSupport.Click(form, "miClearTrip_Click");
+                Assert.Null(MatrixMobileAdHocConsol.Trip);
+                Assert.Null(MatrixMobileAdHocConsol.MultiTrips);
+                Assert.Empty(MatrixMobileAdHocConsol.GetLocations());
+                Assert.True(TestSupport.Field<Button>(form, "btnSelectTrip").Enabled);
+            }
+            Assert.Equal(new[] { "Clear Trip", "Clear Trip" }, TestSupport.Shown.Where(c => c != "Date/Time Error"));
+            Assert.Equal("Some dealers have not been loaded.  \n\nAre you sure you want to clear these trips?", TestSupport.Texts.Last());
+        }
+
+        [Fact]
+        public void ExitWithUnloadedDealersAsksNoKeepsTheTripAndYesLogsTheEnd()
+        {
+            TestSupport.LogIn(10);
+            TestSupport.SelectTrip(5001);
+            MemoryAppender log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            using (MatrixMobileAdHocConsol form = new MatrixMobileAdHocConsol())
+            {
+                CancelEventArgs closing = new CancelEventArgs();
+                TestSupport.Answer = DialogResult.No;
+                TestSupport.Call(form, "MatrixMobileAdHocConsol_Closing", form, closing);
+                Assert.True(closing.Cancel);
+                Assert.NotNull(MatrixMobileAdHocConsol.Trip);
+                Assert.DoesNotContain(log.GetEvents(), e => e.RenderedMessage == "*** Application Ending ***");
+
+                closing = new CancelEventArgs();
+                TestSupport.Answer = DialogResult.Yes;
+                TestSupport.Call(form, "MatrixMobileAdHocConsol_Closing", form, closing);
+                Assert.False(closing.Cancel);
+                Assert.Contains(log.GetEvents(), e => e.RenderedMessage == "*** Application Ending ***");
+            }
+            Assert.Equal(new[] { "Exit", "Exit" }, TestSupport.Shown.Where(c => c != "Date/Time Error"));
+            Assert.StartsWith("Some dealers have not been loaded.", TestSupport.Texts.Last());
         }
     }
 }

@@ -355,7 +355,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                                         break;
                                     case "Asset":
                                         MatrixMobileAdHocConsol.AssetCheckDigit = true;
-                                        MatrixMobileAdHocConsol.IgnoreMasterCheckDigit = configData.ConfigResponse.CHECK_DIGIT_IGNORE_CHECK_DIGIT(value);
+                                        MatrixMobileAdHocConsol.IgnoreAssetCheckDigit = configData.ConfigResponse.CHECK_DIGIT_IGNORE_CHECK_DIGIT(value);
                                         break;
                                 }
                             }
@@ -1252,7 +1252,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                 // on while it is open.
                 if (success)
                 {
-                    MessageBox.Show("Freight reassigned successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("Freight reassigned successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 
                 Cursor.Current = Cursors.Default;

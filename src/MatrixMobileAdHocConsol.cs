@@ -124,6 +124,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             if (ConfigurationManager.AllowPacking)
             {
                 ConfigurationManager.AllowLoadOnly = false;
+                ConfigurationManager.AllowAutoLoad = false;
                 foreach (TripInstanceAttribute ta in Trip.ATTRIBUTES)
                 {
                     if (ta.TRIP_ATTRIBUTE_TYPE_ID == 100015 && ta.CODE_VALUE == "Y")
@@ -275,10 +276,13 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
 
         private void miReloadConfig_Click(object sender, EventArgs e)
         {
-            ValidateAndLoadConfiguration();
+            bool reloaded = ValidateAndLoadConfiguration();
             SetPreambles();
-            MessageBox.Show("The configuration was reloaded sucessfully.", "Config Reload Sucessful",
+            if (reloaded)
+            {
+                MessageBox.Show("The configuration was reloaded sucessfully.", "Config Reload Sucessful",
                                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+            }
         }
 
         private void miExit_Click(object sender, EventArgs e)
@@ -320,17 +324,12 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     log.Info("*** Application Ending ***");
-                    this.Close();
                 }
                 else
                 {
                     // Cancelling keeps the form and the loaded trip open.
                     e.Cancel = true;
                 }
-            }
-            else
-            {
-                this.Close();
             }
         }
         #endregion
@@ -358,6 +357,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             if (MessageBox.Show(warning + message, "Clear Trip",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
+                this.ddlTripId.SelectedIndexChanged -= new System.EventHandler(this.ddlTripId_SelectedIndexChanged);
                 ddlTripId.DataSource = null;
                 btnSelectTrip.Enabled = true;
                 btnDetails.Enabled = false;
@@ -603,7 +603,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         }
 
 
-        private void ValidateAndLoadConfiguration()
+        private bool ValidateAndLoadConfiguration()
         {
             // Value on BusinessUnitId or CustomerId throws InvalidOperationException if either has
             // no value.
@@ -614,6 +614,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                 {
                     //Success...
                     btnSelectTrip.Enabled = true;
+                    return true;
                 }
                 else
                 {
@@ -629,9 +630,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                     if (setup.ShowDialog() == DialogResult.OK)
                     {
                         btnSelectTrip.Enabled = true;
+                        return true;
                     }
                 }
             }
+            return false;
         }
 
         private void miDiagnostics_Click(object sender, EventArgs e)

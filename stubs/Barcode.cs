@@ -75,8 +75,8 @@ namespace Symbol.Barcode
         }
 
         /// <summary>
-        /// Hands out each completed read once. The program attaches its handler again with every
-        /// read it submits, so later handlers of the same notification get a read that failed.
+        /// Hands out each completed read once; a later call for the same notification gets a read
+        /// that failed.
         /// </summary>
         public ReaderData GetNextReaderData()
         {

@@ -104,7 +104,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
         }
 
         [Fact]
-        public void TheTreeMenuRemovesAToteAndAPart()
+        public void TheTreeMenuRemovesAToteAPartAndTheOpenLPN()
         {
             using (LoadTrip load = Start())
             {
@@ -117,6 +117,25 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
                 }
 
                 Assert.Equal("12345678", Unsent(load));
+
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                TestSupport.Click(load, "miRemove_Click");
+                Scan(load, "TOT10002");
+
+                Assert.Equal("", Unsent(load));
+                Assert.Equal("No LPN", TestSupport.Shown.Last());
+            }
+        }
+
+        [Fact]
+        public void EachReadKeepsOneScanHandler()
+        {
+            using (LoadTrip load = Start())
+            {
+                TestSupport.Call(load, "StartRead");
+                TestSupport.Call(load, "StartRead");
+
+                Assert.Single(TestSupport.Field<EventHandler>(TestSupport.Field<Reader>(load, "m_Reader"), "ReadNotify").GetInvocationList());
             }
         }
 

@@ -116,6 +116,12 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             }
         }
 
+        private static string CheckDigit(string type, string ignore)
+        {
+            return "<ConfigurationProcessingAttributeValue><VALUE>" + type + "</VALUE><ChildAttributeValues><ConfigurationProcessingAttributeValue>" +
+                "<CONFIGURATION_ATTRIBUTE_TYPE_ID>306</CONFIGURATION_ATTRIBUTE_TYPE_ID><VALUE>" + ignore + "</VALUE></ConfigurationProcessingAttributeValue></ChildAttributeValues></ConfigurationProcessingAttributeValue>";
+        }
+
         [Fact]
         public void ReloadConfigTakesTheServersNewSettingsAndPreambles()
         {
@@ -124,12 +130,16 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             XElement config = server.Descendants("Configuration").First(c => (string)c.Attribute("CUSTOMER_ID") == "10");
             config.Descendants("LPN_MIN_LENGTH").Single().Value = "9";
             config.Descendants("CONTAINER_PREAMBLE").Single().Value = "T";
+            config.Descendants("CHECK_DIGIT").Single().ReplaceWith(XElement.Parse("<CHECK_DIGIT><string>Master</string><string>Asset</string></CHECK_DIGIT>"),
+                XElement.Parse("<CHECK_DIGIT_VALUE_LIST>" + CheckDigit("Master", "false") + CheckDigit("Asset", "true") + "</CHECK_DIGIT_VALUE_LIST>"));
             server.Save(TestSupport.ServerFile);
 
             TestSupport.Click(new MatrixMobileAdHocConsol(), "miReloadConfig_Click");
 
             Assert.Equal(9, ConfigurationManager.LPNMinLength);
             Assert.Equal("T", MatrixMobileAdHocConsol.ContainerPreambles);
+            Assert.False(MatrixMobileAdHocConsol.IgnoreMasterCheckDigit);
+            Assert.True(MatrixMobileAdHocConsol.IgnoreAssetCheckDigit);
             Assert.Equal(new[] { "Config Reload Sucessful" }, TestSupport.Shown);
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Elsazo.CF.MatrixMobileAdHocConsol.Dialogs;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using log4net.Appender;
@@ -99,6 +100,23 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Tests
             Assert.Equal(new[] { caption, "No Trip Selected" }, TestSupport.Shown);
             Assert.Null(MatrixMobileAdHocConsol.Trip);
             Assert.Null(MatrixMobileAdHocConsol.MultiTrips);
+        }
+
+        [Fact]
+        public void AnAutoLoadTripLeavesNoAutoLoadToTheNextTrip()
+        {
+            SetUp(10);
+            XDocument server = XDocument.Load(TestSupport.ServerFile);
+            server.Descendants("Trip").First(t => (string)t.Element("TRIP_INSTANCE_ID") == "5001").Element("ATTRIBUTES").Add(
+                XElement.Parse("<TripInstanceAttribute><TRIP_ATTRIBUTE_TYPE_ID>100016</TRIP_ATTRIBUTE_TYPE_ID><CODE_VALUE>Y</CODE_VALUE></TripInstanceAttribute>"));
+            server.Save(TestSupport.ServerFile);
+
+            TestSupport.SelectTrip(5001);
+            Assert.True(ConfigurationManager.AllowAutoLoad);
+            TestSupport.SelectTrip(5003);
+
+            Assert.False(ConfigurationManager.AllowAutoLoad);
+            Assert.DoesNotContain("Invalid Setup", TestSupport.Shown);
         }
 
         [Fact]

@@ -25,6 +25,12 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (cboConnectionType.SelectedItem == null)
+            {
+                MessageBox.Show("Please select a connection type.", "Change Connection",
+                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                return;
+            }
             try
             {
                 // save selected action state

@@ -134,7 +134,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
             // Called again after every successful scan to submit the next read.
             if (m_Reader != null && m_ReaderData != null)
             {
-                // Attach notifier
+                // Attach notifier, once however many reads are submitted
+                m_Reader.ReadNotify -= ScanEventHandler;
                 m_Reader.ReadNotify += ScanEventHandler;
 
                 // Submit read
@@ -353,15 +354,17 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                 }                
 
                 // get the quantity of parts
-                PartQuantity pq = new PartQuantity();
-                // Parts have no duplicate check, so one part number can be added many times;
-                // quantities are summed per part at upload. The quantity is read from
-                // MatrixMobileAdHocConsol.CurrentPartQuantity after the dialog returns OK. A
-                // cancel adds nothing but still redraws the tree.
-                if (pq.ShowDialog() == DialogResult.OK)
+                using (PartQuantity pq = new PartQuantity())
                 {
-                    AddAssetToLPN(m_CurrentLPNScan, TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity);
-                    m_CurrentAssetScans.Add(new ChildPackage(TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity, false, null));
+                    // Parts have no duplicate check, so one part number can be added many times;
+                    // quantities are summed per part at upload. The quantity is read from
+                    // MatrixMobileAdHocConsol.CurrentPartQuantity after the dialog returns OK. A
+                    // cancel adds nothing but still redraws the tree.
+                    if (pq.ShowDialog() == DialogResult.OK)
+                    {
+                        AddAssetToLPN(m_CurrentLPNScan, TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity);
+                        m_CurrentAssetScans.Add(new ChildPackage(TheBarcode, true, MatrixMobileAdHocConsol.CurrentPartQuantity, false, null));
+                    }
                 }
             }
 
@@ -449,8 +452,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
         #region Dealer Screen Methods
 
         /// <summary>
-        /// The tree has three levels: dealer root, LPN, asset. The root cannot be removed. Removal
-        /// edits only the dealer's LPN list; m_CurrentLPNScan and m_CurrentAssetScans are left
+        /// The tree has three levels: dealer root, LPN, asset. The root cannot be removed. Removing
+        /// the open LPN also closes it; otherwise m_CurrentLPNScan and m_CurrentAssetScans are left
         /// unchanged.
         /// </summary>
         private void miRemove_Click(object sender, EventArgs e)
@@ -487,6 +490,11 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
                     "Remove Package", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     RemoveLPNFromDealer(this.tvDealer.SelectedNode.Text);
+                    if (m_CurrentLPNScan == this.tvDealer.SelectedNode.Text)
+                    {
+                        m_CurrentLPNScan = null;
+                        m_CurrentAssetScans.Clear();
+                    }
                 }
                 else
                 {

@@ -78,6 +78,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Dialogs
 
             if (m_Reader != null && m_ReaderData != null)
             {
+                m_Reader.ReadNotify -= ScanEventHandler;
                 m_Reader.ReadNotify += ScanEventHandler;
                 m_Reader.Actions.Read(m_ReaderData);
             }

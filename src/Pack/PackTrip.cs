@@ -101,6 +101,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol.Pack
 
             if (m_Reader != null && m_ReaderData != null)
             {
+                m_Reader.ReadNotify -= ScanEventHandler;
                 m_Reader.ReadNotify += ScanEventHandler;
                 m_Reader.Actions.Read(m_ReaderData);
             }

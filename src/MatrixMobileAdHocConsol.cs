@@ -156,9 +156,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             {
                 foreach (Trip t in MultiTrips)
                 {
-                    foreach (Stop s in t.STOPS)
+                    foreach (Stop stop in t.STOPS)
                     {
-                        Stop stop = s;
                         // Only stops with entity type 100016 become dealers; all other stops are
                         // ignored.
                         if (stop.ENTITY_TYPE_ID == 100016)
@@ -175,9 +174,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             else
             {
                 // A trip can arrive at the same location twice, so dealers are kept by StopDetailInstanceId.
-                foreach (Stop s in Trip.STOPS)
+                foreach (Stop stop in Trip.STOPS)
                 {
-                    Stop stop = s;
                     if (stop.ENTITY_TYPE_ID == 100016)
                     {
                         m_dealers.Add(new Dealer(stop.LOCATION_ALIAS, stop.STOP_DETAIL_INSTANCE_ID, stop.SCHED_ARRV_DATETIME));
@@ -646,7 +644,6 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         {
             if (ddlTripId.SelectedIndex > -1)
             {
-                Trip = new Trip();
                 // SelectedValue is the TRIP_INSTANCE_ID set as ValueMember. Find returns null when
                 // no trip matches, and then SetupTrip is skipped.
                 Trip = MultiTrips.Find(t => t.TRIP_INSTANCE_ID == (int)ddlTripId.SelectedValue);

@@ -160,7 +160,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
 
             try
             {
-                AdHocShipmentConsolidationConfigDataDoc configData = (AdHocShipmentConsolidationConfigDataDoc)m_ConfigurationProxy.GetAdHocShipmentConsolidationConfigDataDoc(System.Globalization.CultureInfo.CurrentCulture.LCID, buId, custId, forContainer);
+                AdHocShipmentConsolidationConfigDataDoc configData = m_ConfigurationProxy.GetAdHocShipmentConsolidationConfigDataDoc(System.Globalization.CultureInfo.CurrentCulture.LCID, buId, custId, forContainer);
 
                 // When the server returns no document or no ConfigResponse, nothing is changed and
                 // success stays false. The current settings are still saved below.

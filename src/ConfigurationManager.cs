@@ -66,7 +66,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         private static string m_LPNDealerValidationPreambles;
         private static string m_MasterLabelDealerValidationPreambles;
         private static bool m_reverseDealers;
-        private static bool m_allowPackingRelease;
+        private static bool m_allowPackingUnrelease;
         private static string m_dealerValidationExclusionExpression;
         private static string m_dealerValidationExclusionStyle;
         private static bool m_allowLoadOnly;
@@ -126,7 +126,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             set { ConfigurationManager.m_locationAlias = value; }
         }
         /// <summary>
-        /// Remote Host timeout in milliseconds.
+        /// Remote Host timeout in seconds.
         /// </summary>
         public static int RemoteHostTimeout
         {
@@ -223,7 +223,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         public static int ContainerPreambleLength
         {
             get { return ConfigurationManager.m_containerPreambleLength; }
-            set {ConfigurationManager. m_containerPreambleLength = value; }
+            set { ConfigurationManager.m_containerPreambleLength = value; }
         }
         /// <summary>
         /// When true, the last digit of the container barcode is not accounted for by the preamble length.
@@ -491,8 +491,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
          /// </summary>
          public static bool AllowPackingUnrelease
          {
-             get { return ConfigurationManager.m_allowPackingRelease; }
-             set { ConfigurationManager.m_allowPackingRelease = value; }
+             get { return ConfigurationManager.m_allowPackingUnrelease; }
+             set { ConfigurationManager.m_allowPackingUnrelease = value; }
          }
 
         public static string DealerValidationExclusionExpression
@@ -649,7 +649,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
                 // aborts the whole load.
                 if (node.InnerText != "")
                 {
-                    buId = int.Parse(node.InnerText);;
+                    buId = int.Parse(node.InnerText);
                 }
                 break;
             }
@@ -687,7 +687,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
             {
                 // Empty or non-numeric text throws here, before the sentinel check below. Any
                 // other int, including zero or a negative value, is accepted as the timeout in
-                // milliseconds.
+                // seconds.
                 remoteHostTimeout = int.Parse(node.InnerText);
                 break;
             }

@@ -19,8 +19,8 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         /// <summary>
         /// Both lists start empty, never null, but their setters accept any value, including null.
         /// </summary>
-        List<ParentPackage> m_ScannedParentLPNs = new List<ParentPackage>();
-        List<ParentPackage> m_LoadedParentLPNs = new List<ParentPackage>();
+        List<ParentPackage> m_ScannedParentPackages = new List<ParentPackage>();
+        List<ParentPackage> m_LoadedParentPackages = new List<ParentPackage>();
         int m_ShipmentCount;
 
         public Dealer(string DealerAlias, int StopDetailInstanceId, DateTime DeliveryDateTime)
@@ -39,7 +39,7 @@ namespace Elsazo.CF.MatrixMobileAdHocConsol
         /// Returns the stored list itself, so callers that add or remove items change this dealer's
         /// data directly.
         /// </summary>
-        public List<ParentPackage> ScannedParentPackages { get { return m_ScannedParentLPNs; } set { m_ScannedParentLPNs = value; } }
-        public List<ParentPackage> LoadedParentPackages { get { return m_LoadedParentLPNs; } set { m_LoadedParentLPNs = value; } }
+        public List<ParentPackage> ScannedParentPackages { get { return m_ScannedParentPackages; } set { m_ScannedParentPackages = value; } }
+        public List<ParentPackage> LoadedParentPackages { get { return m_LoadedParentPackages; } set { m_LoadedParentPackages = value; } }
     }
 }
